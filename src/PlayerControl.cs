@@ -315,8 +315,8 @@ public class PlayerControl : MonoBehaviour
                 if (chargeTime > 0)
                 {
                     // While charging, chargeTime is at least 5 so the integer division never
-                    // divides by zero; moving either way lowers speedx.
-                    speedx -= moveSpeed /(chargeTime/5);
+                    // divides by zero; the ball moves its own way, slower as the charge grows.
+                    speedx += moveSpeed /(chargeTime/5);
                 }
                 else
                 {

@@ -32,4 +32,15 @@ public class PlayerTests
         Assert.NotEqual(0, level.control.player.eulerAngles.z);
         Assert.NotEqual(0, level.control.player2.eulerAngles.z);
     }
+
+    [Theory]
+    [InlineData(KeyCode.D, 1)]
+    [InlineData(KeyCode.A, -1)]
+    public void AOrDWhileChargingMoveTheBallItsOwnWay(KeyCode key, int way)
+    {
+        var level = At(0, Level.Rest);
+        level.Run(1);
+        level.Run(30, KeyCode.S, key);
+        Assert.Equal(way, System.Math.Sign(level.control.transform.position.x));
+    }
 }
