@@ -9,13 +9,17 @@ public class Level
     public const int Ground = 8, Green = 9, Purple = 10, Red = 11, Player = 12;
     public PlayerControl control;
     public ChargeTimeScript charge;
-    public GameObject firstCheckpoint, secondCheckpoint, hazard, greenTile, purpleTile, redTile, wall, ceiling;
+    public GameObject firstCheckpoint, secondCheckpoint;
     public GreyGroundBehavior grey;
     public YellowGroundScript yellow;
     public OrangeGroundScript orange;
     public PinkGroundScript pink;
     public WhiteGroundScript white;
     public int steps;
+    /// <summary>
+    /// The height at which the ball rests on the floor from a checkpoint: 0.37 over the tiles' top,
+    /// within the 0.375 circles that find the coloured grounds under it.
+    /// </summary>
     public const float Rest = 0.87f;
 
     /// <summary>Empties the engine's level and builds this one, the player falling onto the first checkpoint.</summary>
@@ -31,15 +35,15 @@ public class Level
                 Tile("Floor", x, 0, Ground);
             }
         }
-        level.ceiling = Tile("Ceiling", -4, 2, Ground);
         Tile("Ceiling", -5, 2, Ground);
+        Tile("Ceiling", -4, 2, Ground);
         for (int y = 1; y <= 5; y++)
         {
-            level.wall = Tile("Wall", 24, y, Ground);
+            Tile("Wall", 24, y, Ground);
         }
-        level.redTile = Tile("RedTile", -2, 0, Red);
-        level.purpleTile = Tile("PurpleTile", 7, 0, Purple);
-        level.greenTile = Tile("GreenTile", 10, 0, Green);
+        Tile("RedTile", -2, 0, Red);
+        Tile("PurpleTile", 7, 0, Purple);
+        Tile("GreenTile", 10, 0, Green);
 
         level.yellow = Tile("YellowTile", 12, 0, Ground).AddComponent<YellowGroundScript>();
         level.yellow.timeVisible = 50;
@@ -54,11 +58,11 @@ public class Level
         level.firstCheckpoint.AddComponent<Checkpoint>();
         level.secondCheckpoint = Trigger("Checkpoint2", 14, Rest).gameObject;
         level.secondCheckpoint.AddComponent<Checkpoint>();
-        level.hazard = Trigger("Hazard", 18, 3).gameObject;
-        level.hazard.AddComponent<KillPlayer>();
+        Trigger("Hazard", 18, 3).gameObject.AddComponent<KillPlayer>();
 
         // The player: its collider and PlayerControl, the ball sprites, probes and clipping points.
         var body = new GameObject("PlayerPosition") { layer = Player };
+        // Dropped from this height, the ball lands at Rest.
         body.transform.position = new Vector2(0, 2.23f);
         body.AddComponent<BoxCollider2D>();
         var control = level.control = body.AddComponent<PlayerControl>();
@@ -73,6 +77,7 @@ public class Level
         control.player.gameObject.AddComponent<SpriteRenderer>();
         control.player.gameObject.AddComponent<RenderScript>();
         control.player2 = Child(body, "player2", 0, 0);
+        // The corner probes reach 0.35 out, so they stay clear of a floor the ball rests on.
         const float axis = 0.4f, diagonal = 0.25f;
         control.bottom = Child(body, "bottom", 0, -axis);
         control.bottomRight = Child(body, "bottomRight", diagonal, -diagonal);
