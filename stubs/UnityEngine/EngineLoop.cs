@@ -45,7 +45,7 @@ namespace UnityEngine
                 Send("Start");
             }
             Send("FixedUpdate");
-            var colliders = objects.SelectMany(gameObject => gameObject.components).OfType<BoxCollider2D>().ToList();
+            var colliders = Components<BoxCollider2D>().ToList();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
@@ -66,6 +66,9 @@ namespace UnityEngine
             touching = now;
             Send("Update");
         }
+
+        /// <summary>The components of that kind on the level's objects, in the order they were made.</summary>
+        internal static IEnumerable<T> Components<T>() => objects.SelectMany(gameObject => gameObject.components).OfType<T>();
 
         static void Send(string message)
         {

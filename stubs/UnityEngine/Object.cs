@@ -13,7 +13,7 @@ namespace UnityEngine
         public static implicit operator bool(Object found) => found is not null;
 
         public static T FindObjectOfType<T>() where T : Object =>
-            EngineLoop.objects.SelectMany(gameObject => gameObject.components).OfType<T>().FirstOrDefault();
+            EngineLoop.Components<T>().FirstOrDefault();
     }
 
     public class Component : Object

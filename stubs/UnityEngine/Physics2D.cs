@@ -44,7 +44,6 @@ namespace UnityEngine
         }
 
         static Collider2D First(int layerMask, Func<BoxCollider2D, bool> overlaps) =>
-            EngineLoop.objects.Where(gameObject => (layerMask & 1 << gameObject.layer) != 0)
-                .SelectMany(gameObject => gameObject.components).OfType<BoxCollider2D>().FirstOrDefault(overlaps);
+            EngineLoop.Components<BoxCollider2D>().Where(collider => (layerMask & 1 << collider.gameObject.layer) != 0).FirstOrDefault(overlaps);
     }
 }
