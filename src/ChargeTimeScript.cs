@@ -30,8 +30,7 @@ public class ChargeTimeScript : MonoBehaviour
         if (playerControl.chargeTime == 150)
         {
             spriteRenderer.sprite = fullCharge;
-            // Vector3.forward is a 1-degree turn, unlike the 0 used in the other branches.
-            transform.eulerAngles = Vector3.forward;
+            transform.eulerAngles = Vector3.forward * 0;
         }
         else if (playerControl.chargeTime > 75)
         {

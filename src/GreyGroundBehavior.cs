@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class GreyGroundBehavior : MonoBehaviour
 {
-    int timeLeft;
+    int timeLeft = 100;
     public LayerMask whatIsPlayer;
     public GameObject ground;
     float xPos, yPos;
