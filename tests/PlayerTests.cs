@@ -4,7 +4,7 @@ using Xunit;
 // The tests share the engine's one level, so they run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Jobs 1 to 9: the ball's own moves, run on the example's level with held keys.</summary>
+/// <summary>The ball's own moves, run on the example's level with held keys.</summary>
 public class PlayerTests
 {
     /// <summary>The example's level with the player moved to a place, as the free-move keys would.</summary>

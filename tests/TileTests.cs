@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 to 17: checkpoints, hazards and the tiles, run on the example's level.</summary>
+/// <summary>Checkpoints, hazards and the tiles, run on the example's level.</summary>
 public class TileTests
 {
     [Fact]
