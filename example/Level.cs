@@ -192,5 +192,6 @@ public class Level
 
     static string Point(Transform transform) => $"({Text(transform.position.x)}, {Text(transform.position.y)})";
 
+    // Adding 0 turns -0 into 0, so that a stopped ball reads as 0.
     static string Text(float value) => (value + 0f).ToString("0.###", CultureInfo.InvariantCulture);
 }
